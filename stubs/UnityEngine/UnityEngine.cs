@@ -98,7 +98,7 @@ namespace UnityEngine {
 	public static class Engine {
 		public const float deltaTime = 0.02f;
 		static int frame;
-		public static double time { get { return frame * 0.02; } }
+		public static double time { get { return frame * (double)deltaTime; } }
 		const double late = 1e-4;		// float delays such as 2.4f land on their frame
 
 		internal static List<GameObject> objects = new List<GameObject>();
