@@ -114,7 +114,7 @@ namespace UnityEngine {
 			destroys.Clear();
 			touching.Clear();
 			next = null;
-			Application.loadedLevel = Array.FindIndex(Application.scenes, s => s.name == name);
+			Application.loadedLevel = Application.IndexOf(name);
 			Application.scenes[Application.loadedLevel].build();
 		}
 
@@ -140,8 +140,9 @@ namespace UnityEngine {
 			// Every BoxCollider stands for a trigger centred on its transform; the controller for a
 			// circle of its radius on flat ground.
 			var now = new HashSet<(CharacterController, BoxCollider)>();
+			BoxCollider[] boxes = Object.FindObjectsOfType<BoxCollider>();
 			foreach(CharacterController car in Object.FindObjectsOfType<CharacterController>()){
-				foreach(BoxCollider box in Object.FindObjectsOfType<BoxCollider>()){
+				foreach(BoxCollider box in boxes){
 					Vector3 a = car.transform.position, b = box.transform.position;
 					if(Math.Abs(a.x - b.x) <= box.size.x / 2 + car.radius && Math.Abs(a.z - b.z) <= box.size.z / 2 + car.radius){ now.Add((car, box)); }
 				}
@@ -167,11 +168,13 @@ namespace UnityEngine {
 		public static bool hasQuit;		// for the host to read
 
 		public static void LoadLevel(string name){
-			if(Array.FindIndex(scenes, s => s.name == name) < 0){ Debug.Log("No scene named " + name); }
+			if(IndexOf(name) < 0){ Debug.Log("No scene named " + name); }
 			else{ Engine.next = name; }
 		}
 
 		public static void Quit(){ hasQuit = true; }
+
+		internal static int IndexOf(string name){ return Array.FindIndex(scenes, s => s.name == name); }
 	}
 
 	public static class Input {
